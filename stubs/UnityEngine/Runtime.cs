@@ -23,6 +23,8 @@ namespace UnityEngine
         static int pendingLevel = -1;
         static bool quitRequested;
 
+        /// <summary>The scene's objects, prefabs left out, in the order they were made.</summary>
+        public static IReadOnlyList<GameObject> Objects => objects;
         /// <summary>True once Application.Quit has run its course.</summary>
         public static bool HasQuit { get; private set; }
         /// <summary>Exceptions thrown by game callbacks so far; each is printed to stderr.</summary>
