@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>Small builders for the scenes: objects, placeholder art and sounds, UI and prefabs.</summary>
-    static class Make
+    public static class Make
     {
         public const int ObjectLayer = 8, EnemyLayer = 9, ItemLayer = 10, ToolLayer = 11, GhostLayer = 12, PlayerLayer = 13;
 

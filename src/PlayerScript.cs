@@ -361,7 +361,7 @@ public class PlayerScript : MonoBehaviour {
 		// other. Example: endX 30, x = -30.2 becomes 29.8.
 		if(myTrans.position.x < -endX)
 		{
-			po.x = endX - (myTrans.position.x + endX);
+			po.x = endX + (myTrans.position.x + endX);
 		}
 		else if(myTrans.position.x > endX)
 		{
