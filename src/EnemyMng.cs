@@ -130,7 +130,7 @@ public class EnemyMng : MonoBehaviour
         }
     }
     /// <summary>
-    /// Reached by message from CampFire. It kills regardless of hp, and its drop ignores isNoMeat.
+    /// Reached by message from CampFire. It kills regardless of hp.
     /// </summary>
     void FireDie()
     {
@@ -148,7 +148,7 @@ public class EnemyMng : MonoBehaviour
         if (enemyHp <= 0)
         {
             Instantiate(dieParticle, bodyTrans.position, Quaternion.identity);
-            if (Random.Range(0, 3) == 0)
+            if (!isNoMeat && Random.Range(0, 3) == 0)
             {
                 ObjectInstance.instance.CreatSurviveItem(myTrans.position, 0);
             }

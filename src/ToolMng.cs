@@ -140,15 +140,14 @@ public class ToolMng : MonoBehaviour {
       isHpUpdate = false;
    }
 	void Update () {
-      // The bonus here is doubled for traps and walls compared with ResetHP, so the bar can read
-      // below full right after placement.
+      // The same bonus as ResetHP, so the bar reads full right after placement.
       int realHps = 0;
       switch(toolType) {
          case 0:
-            realHps = SharData.instance.trapDura*2;
+            realHps = SharData.instance.trapDura;
             break;
          case 2:
-            realHps = SharData.instance.wallDura*2;
+            realHps = SharData.instance.wallDura;
             break;
          case 3:
             realHps = SharData.instance.gunBullet*20;

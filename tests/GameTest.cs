@@ -52,6 +52,10 @@ public abstract class GameTest : IDisposable
             .OrderBy(e => Mathf.Abs(e.transform.position.x - x)).First();
     }
 
+    /// <summary>Active ground items of the type within range of x.</summary>
+    protected static int Drops(int type, float x = 0, float range = 1000) => Runtime.Objects.Count(g => g.activeInHierarchy &&
+        g.GetComponent<GroundItem>()?.type == type && Mathf.Abs(g.transform.position.x - x) < range);
+
     protected static float HpShown(EnemyMng enemy) => enemy.hpBar.localScale.x * enemy.maxHp;
 
     public void Dispose() => Assert.Equal(0, Runtime.ErrorCount);

@@ -42,16 +42,13 @@ public class PlayTests : GameTest
     {
         StartGame();
         Objects.SetMapObject(new[] { new Vector4(10.15f, 0, 1, 0), new Vector4(20.15f, 0, 1, 1), new Vector4(30.15f, 1, 0, 0) });
-        int Drops(float x, int type) => Runtime.Objects.Count(g => g.activeInHierarchy &&
-            g.GetComponent<GroundItem>()?.type == type && Mathf.Abs(g.transform.position.x - x) < 0.5f);
-
         StandAt(10);
         Run("wait 1");
         Assert.Equal("pickaxe0", Objects.playerScr.handRenderer.sprite.name);
-        Assert.Equal(1, Drops(10.15f, 1) + Drops(10.15f, 4));
+        Assert.Equal(1, Drops(1, 10.15f, 0.5f) + Drops(4, 10.15f, 0.5f));
         StandAt(20);
         Run("wait 1");
-        Assert.Equal(1, Drops(20.15f, 3) + Drops(20.15f, 4));
+        Assert.Equal(1, Drops(3, 20.15f, 0.5f) + Drops(4, 20.15f, 0.5f));
         StandAt(30);
         Run("wait 1");
         Assert.Equal(0, Runtime.Objects.Count(g => g.activeInHierarchy && g.GetComponent<GroundItem>() != null && g.transform.position.x > 29));
