@@ -53,7 +53,7 @@ namespace Host
             objects.itemPrefabs = new[] { Drop("Meat", 0), Drop("Iron", 1), Drop("Wood", 2), Drop("Coal", 3), Drop("LCoal", 4) };
             objects.buildPrefabs = new[] { Tool("Trap", 0, 5, 3, 0.5f), Mine(), Tool("Wall", 2, 20, 1, 1),
                 Turret("Turret", 1, 3, 40, 3, false), Turret("SplashTurret", 2, 4, 20, 5, true), CampFire() };
-            GameObject box = Hidden("TreasureBox");
+            GameObject box = Go("TreasureBox");
             box.AddComponent<TrasureBox>();
             Art(box, "treasure box");
             objects.trasureBoxPrefab = Prefab(box);

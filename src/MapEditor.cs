@@ -39,7 +39,7 @@ public class MapEditor : MonoBehaviour
             {
                 // Skips 10 tiles at each end and any tile within 2 of the centre. Otherwise there
                 // is a one in three chance of an object.
-                if (i > 9 && i < mapCount * 2 - 9 && Mathf.Abs(mapCount - i) > 2)
+                if (i > 9 && i < mapCount * 2 - 10 && Mathf.Abs(mapCount - i) > 2)
                     if (Random.Range(0, 3) == 0)
                     {
                         ObjectInstance.instance.CreateObject(Random.Range(0, 2), new Vector3(-mh + i * 0.3f, 0, 0));

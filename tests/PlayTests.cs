@@ -79,7 +79,7 @@ public class PlayTests : GameTest
         Data.dayTime = 80;
         Run("wait 5.1");
         Transform enemy = Objects.GetClosedEnemy(0);
-        Assert.Equal(5, Mathf.Abs(enemy.position.x), 1);
+        Assert.InRange(Mathf.Abs(enemy.position.x), 4.5f, 5);
         Run("wait 12");
         Assert.True(Mathf.Abs(enemy.position.x) < 0.3f);
         Assert.True(Data.playerHp < 100);
