@@ -282,8 +282,6 @@ public class SharData : MonoBehaviour {
       playerHp = PlayerPrefs.GetFloat("playerHp", playerHp);
       coalCount = PlayerPrefs.GetInt("coalCount", coalCount);
 
-      // Unlike the other upgrades, trap, mine, wall and fire levels are read here but never
-      // written by either save method, so they load as the InitGameData defaults.
       trapLevel = PlayerPrefs.GetInt("trapLevel", trapLevel);
       mineLevel = PlayerPrefs.GetInt("mineLevel", mineLevel);
       wallLevel = PlayerPrefs.GetInt("wallLevel", wallLevel);
@@ -332,6 +330,10 @@ public class SharData : MonoBehaviour {
 
       PlayerPrefs.SetInt("gunLevel", gunLevel);
       PlayerPrefs.SetInt("gunLevel2", gunLevel2);
+      PlayerPrefs.SetInt("trapLevel", trapLevel);
+      PlayerPrefs.SetInt("mineLevel", mineLevel);
+      PlayerPrefs.SetInt("wallLevel", wallLevel);
+      PlayerPrefs.SetInt("fireLevle", fireLevle);
 
       PlayerPrefs.SetFloat("playerPo", ObjectInstance.instance.playerObject.transform.position.x);
 
@@ -396,6 +398,10 @@ public class SharData : MonoBehaviour {
 
       PlayerPrefs.SetInt("gunLevel", gunLevel);
       PlayerPrefs.SetInt("gunLevel2", gunLevel2);
+      PlayerPrefs.SetInt("trapLevel", trapLevel);
+      PlayerPrefs.SetInt("mineLevel", mineLevel);
+      PlayerPrefs.SetInt("wallLevel", wallLevel);
+      PlayerPrefs.SetInt("fireLevle", fireLevle);
 
       PlayerPrefs.SetFloat("playerPo", ObjectInstance.instance.playerObject.transform.position.x);
 
