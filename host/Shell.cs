@@ -100,6 +100,7 @@ namespace Host
                 string line = $"{g.name} at {t.position} scale {t.localScale} rotation {t.rotation.eulerAngles.z:0.0}";
                 SpriteRenderer r = g.GetComponent<SpriteRenderer>();
                 if (r != null) line += $" sprite {r.sprite?.name ?? "none"} {r.color}";
+                if (r != null && r.material.color != Color.white) line += " material " + r.material.color;
                 lines.Add(line);
             }
             return lines.Count == 0 ? "nothing named " + name : string.Join(Environment.NewLine, lines);

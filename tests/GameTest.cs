@@ -39,6 +39,16 @@ public abstract class GameTest : IDisposable
         Run("press RightArrow", "wait 0.02", "release RightArrow", "wait 0.02");
     }
 
+    /// <summary>Plays whole seconds kept at day, so that no enemy comes.</summary>
+    protected void PlayByDay(int seconds)
+    {
+        for (int i = 0; i < seconds; i++)
+        {
+            Data.dayTime = 0;
+            Run("wait 1");
+        }
+    }
+
     protected static GameObject Build(int index)
     {
         Objects.CreateItem(index);

@@ -87,11 +87,7 @@ public class SaveTests : GameTest
     public void AnAdGemIsPaidEvery300SecondsOfPlay()
     {
         StartGame();
-        for (int i = 0; i < 299; i++)
-        {
-            Data.dayTime = 0;
-            Run("wait 1");
-        }
+        PlayByDay(299);
         Assert.Equal(0, Data.bejewrdCount);
         Run("wait 1.1");
         Assert.Equal(1, Data.bejewrdCount);

@@ -8,12 +8,7 @@ public class WorldTests : GameTest
     public void ATreasureBoxComesEvery120SecondsAndOpensForFiveIron()
     {
         StartGame();
-        // Kept day, so that no enemy comes.
-        for (int i = 0; i < 119; i++)
-        {
-            Data.dayTime = 0;
-            Run("wait 1");
-        }
+        PlayByDay(119);
         Assert.Equal(0, Objects.GetTrasureCount());
         Run("wait 2");
         Assert.Equal(1, Objects.GetTrasureCount());
