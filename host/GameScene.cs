@@ -144,13 +144,12 @@ namespace Host
         /// <summary>A tree or a rock, worked five times.</summary>
         static GameObject WorkObject(string name, int type)
         {
-            GameObject g = Hidden(name);
+            GameObject g = Go(name);
             Collider<CircleCollider2D>(g, ObjectLayer).radius = 0.1f;
             var mng = g.AddComponent<ObjectMng>();
             mng.type = type;
             mng.value = 5;
             Art(g, name.ToLowerInvariant());
-            g.SetActive(true);
             return Prefab(g);
         }
 
@@ -177,7 +176,7 @@ namespace Host
         static GameObject Moving(string name)
         {
             GameObject g = Effect(name, 0.5f, name.ToLowerInvariant());
-            var move = g.GetComponent<UI_Destroy>().gameObject.AddComponent<UI_Move>();
+            var move = g.AddComponent<UI_Move>();
             move.MoveType = 2;
             move.IsEffect = true;
             move.TargetPosition = new Vector3(0, 0.3f, 0);
@@ -234,7 +233,7 @@ namespace Host
 
         static GameObject Enemy(string name, int layer, bool noMeat, float maxHp, float speed)
         {
-            GameObject g = Hidden(name);
+            GameObject g = Go(name);
             Collider<CircleCollider2D>(g, layer).radius = 0.1f;
             g.AddComponent<Rigidbody2D>();
             var e = g.AddComponent<EnemyMng>();
@@ -255,13 +254,12 @@ namespace Host
             e.maxHp = maxHp;
             e.runSpeed = speed;
             e.attack = 5;
-            g.SetActive(true);
             return Prefab(g);
         }
 
         static ToolMng ToolBase(string name, int toolType, int hp, int attack, float delay)
         {
-            GameObject g = Hidden(name);
+            GameObject g = Go(name);
             Collider<BoxCollider2D>(g, ToolLayer).size = new Vector2(0.2f, 0.2f);
             Art(g, name.ToLowerInvariant());
             var t = g.AddComponent<ToolMng>();
@@ -276,12 +274,8 @@ namespace Host
             return t;
         }
 
-        static GameObject Tool(string name, int toolType, int hp, int attack, float delay)
-        {
-            ToolMng t = ToolBase(name, toolType, hp, attack, delay);
-            t.gameObject.SetActive(true);
-            return Prefab(t.gameObject);
-        }
+        static GameObject Tool(string name, int toolType, int hp, int attack, float delay) =>
+            Prefab(ToolBase(name, toolType, hp, attack, delay).gameObject);
 
         /// <summary>A mine: blows up on the first touch, with a flash of light.</summary>
         static GameObject Mine()
@@ -295,7 +289,6 @@ namespace Host
             flash.delay = 0.2f;
             blast.AddComponent<UI_Destroy>().DelayTime = 0.5f;
             t.destroyEffect = Prefab(blast);
-            t.gameObject.SetActive(true);
             return Prefab(t.gameObject);
         }
 
@@ -317,14 +310,13 @@ namespace Host
             bullet.destroySound = Sound("boom");
             bullet.destroyParticle = Effect("BulletHit", 0.3f, "spark");
             t.missileObject = Prefab(bullet);
-            t.gameObject.SetActive(true);
             return Prefab(t.gameObject);
         }
 
         /// <summary>A camp fire: a glow that pulses, a flame that faces the camera and a light for the night.</summary>
         static GameObject CampFire()
         {
-            GameObject g = Hidden("CampFire");
+            GameObject g = Go("CampFire");
             Art(g, "logs");
             var fire = g.AddComponent<CampFire>();
             fire.myTrans = g.transform;
@@ -340,7 +332,6 @@ namespace Host
             GameObject flame = Go("Flame", g.transform, 0, 0.05f);
             Art(flame, "flame");
             flame.AddComponent<UI_Billboard>();
-            g.SetActive(true);
             return Prefab(g);
         }
 

@@ -67,16 +67,8 @@ namespace UnionAssets.FLE
         public string name;
     }
 
-    public class GooglePlayResult
-    {
-        public bool IsSucceeded;
-    }
-
-    public class GP_GamesResult
-    {
-        public bool IsSucceeded;
-        public string leaderboardId;
-    }
+    public class GooglePlayResult { }
+    public class GP_GamesResult { }
 
     public class GPScore
     {
@@ -87,7 +79,6 @@ namespace UnionAssets.FLE
     public class GPLeaderBoard
     {
         internal readonly List<(long score, DateTime when)> scores = new List<(long, DateTime)>();
-        public string id;
 
         /// <summary>The best score submitted in the span (WEEK: the last 7 days) and its rank among the
         /// scores this board holds; score and rank 0 when there is none.</summary>
@@ -111,20 +102,20 @@ namespace UnionAssets.FLE
         public GPLeaderBoard GetLeaderBoard(string leaderboardId)
         {
             if (!boards.TryGetValue(leaderboardId, out GPLeaderBoard board))
-                boards[leaderboardId] = board = new GPLeaderBoard { id = leaderboardId };
+                boards[leaderboardId] = board = new GPLeaderBoard();
             return board;
         }
 
         public void SubmitScoreById(string leaderboardId, long score)
         {
             GetLeaderBoard(leaderboardId).scores.Add((score, DateTime.Now));
-            ActionScoreSubmited?.Invoke(new GP_GamesResult { IsSucceeded = true, leaderboardId = leaderboardId });
+            ActionScoreSubmited?.Invoke(new GP_GamesResult());
         }
 
         public void LoadPlayerCenteredScores(string leaderboardId, GPBoardTimeSpan span, GPCollectionType collection, int maxResults)
         {
             GetLeaderBoard(leaderboardId);
-            ActionScoreRequestReceived?.Invoke(new GooglePlayResult { IsSucceeded = true });
+            ActionScoreRequestReceived?.Invoke(new GooglePlayResult());
         }
 
         /// <summary>Prints the board: each score this player submitted, best first.</summary>

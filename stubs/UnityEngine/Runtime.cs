@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float time)> doomed = new List<(Object, float)>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         static readonly List<GameObject> built = new List<GameObject>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static bool building;
         static int pendingLevel = -1;
         static bool quitRequested;
@@ -128,7 +128,7 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, int argCount)
         {
-            if (methods.TryGetValue((type, name + argCount), out MethodInfo m)) return m;
+            if (methods.TryGetValue((type, name, argCount), out MethodInfo m)) return m;
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             MethodInfo best = null;
             for (Type t = type; t != null && best == null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -137,7 +137,7 @@ namespace UnityEngine
                     if (candidate.Name != name || candidate.GetParameters().Length > 1) continue;
                     if (best == null || candidate.GetParameters().Length == argCount) best = candidate;
                 }
-            methods[(type, name + argCount)] = best;
+            methods[(type, name, argCount)] = best;
             return best;
         }
 
