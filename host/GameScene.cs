@@ -28,7 +28,7 @@ namespace Host
             }
 
             Transform canvas = Go("Canvas").transform;
-            GameObject player = Player(camera, canvas);
+            GameObject player = Player(camera);
             var playerScr = player.GetComponent<PlayerScript>();
             look.player = player.transform;
 
@@ -100,7 +100,7 @@ namespace Host
             return lerp;
         }
 
-        static GameObject Player(GameObject camera, Transform canvas)
+        static GameObject Player(GameObject camera)
         {
             GameObject player = Go("Player");
             Collider<CircleCollider2D>(player, PlayerLayer).radius = 0.05f;
@@ -155,7 +155,7 @@ namespace Host
 
         static GameObject Drop(string name, int type)
         {
-            GameObject g = Go(name);
+            GameObject g = Go(name + "Drop");
             var item = g.AddComponent<GroundItem>();
             item.type = type;
             item.coll = Collider<CircleCollider2D>(g, ItemLayer);
