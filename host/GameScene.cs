@@ -399,6 +399,7 @@ namespace Host
                 box.myButton = b;
                 box.index = n;
                 box.buttonSound = Sound("upgrade");
+                box.effectSound = Sound("level up");
                 box.typePrice = Price(UpgradePrices[n]);
                 box.effectText = Label("Upgrade" + n + "Info", b.transform, n < UpgradeInfo.Length ? UpgradeInfo[n] : "");
                 box.icon = Picture("Upgrade" + n + "Icon", b.transform);
