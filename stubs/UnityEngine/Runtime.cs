@@ -97,7 +97,7 @@ namespace UnityEngine
         static void Wake(MonoBehaviour mb)
         {
             if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
-            if (mb.enabled && !mb.onEnabled && mb.isActiveAndEnabled) { mb.onEnabled = true; Call(mb, "OnEnable"); }
+            if (!mb.onEnabled && mb.isActiveAndEnabled) { mb.onEnabled = true; Call(mb, "OnEnable"); }
         }
 
         static void WakeOne(GameObject g)
