@@ -298,6 +298,10 @@ public class UIUpgradeBox : MonoBehaviour {
                 price = price + price * SharData.instance.wallLevel;
                 break;
 
+            case 7:
+                price = price + price * SharData.instance.fireLevle;
+                break;
+
             case 10:
                 effectText.text = (100 + (SharData.instance.gunLevel + 1) * 25) + "% Damage";
                 price = price + price * SharData.instance.gunLevel;

@@ -70,6 +70,12 @@ public class BuildTests : GameTest
         Run("click Upgrade9");
         Assert.Equal(110, Data.playerHp);
         Assert.Equal(4, Data.meatCount);
+
+        // Camp fire: 3 coal, shown scaled by fireLevle as it is charged.
+        Data.coalCount = 8;
+        Run("wait 0.05", "click Upgrade7", "wait 0.05");
+        Assert.Equal("6", Text("Upgrade7Price0"));
+        Assert.Contains("[Upgrade7] off", Run("show"));
     }
 
     [Fact]
