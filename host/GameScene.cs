@@ -74,7 +74,7 @@ namespace Host
             hp.hpText = Label("Hp", canvas);
             hp.playerObject = player;
             hp.particel = Effect("PlayerDeath", 1, "smoke");
-            hp.resultObject = Results(canvas);
+            hp.resultObject = Results(canvas, playerScr.bejewerdText);
 
             var action = Make.Button("ActionButton", canvas);
             var buttonUI = action.gameObject.AddComponent<ButtonUI>();
@@ -416,7 +416,7 @@ namespace Host
 
         static readonly string[] ScoreLines = { "Day", "Hour", "Meat", "Wood", "Iron", "Coal", "LCoal" };
 
-        static GameObject Results(Transform canvas)
+        static GameObject Results(Transform canvas, Text gems)
         {
             GameObject panel = Hidden("Result", canvas);
             var result = panel.AddComponent<ResultMng>();
@@ -435,7 +435,7 @@ namespace Host
             }
             result.nowText = Label("Total", panel.transform);
             result.bestText = Label("ResultBest", panel.transform);
-            result.bejewerdText = Label("ResultGems", panel.transform);
+            result.bejewerdText = gems;
             return panel;
         }
     }

@@ -20,6 +20,7 @@ namespace Host
             Runtime.RegisterScene(1, Scenes.Select);
             Runtime.RegisterScene(2, Scenes.Game);
             Runtime.LoadLevelNow(0);
+            Runtime.Frame();
         }
 
         public bool Quit => Runtime.HasQuit;
@@ -90,17 +91,24 @@ namespace Host
             return string.Join(Environment.NewLine, lines);
         }
 
-        /// <summary>Each active object whose name starts with name: position, scale, rotation z, sprite, colour.</summary>
+        /// <summary>Each active object whose name starts with name: position, scale, rotation, sprite, colour, and a
+        /// light's intensity, an image's fill and a camera's size and background colour.</summary>
         public static string Where(string name)
         {
             var lines = new List<string>();
             foreach (GameObject g in Active.Where(g => g.name.StartsWith(name, StringComparison.Ordinal)))
             {
                 Transform t = g.transform;
-                string line = $"{g.name} at {t.position} scale {t.localScale} rotation {t.rotation.eulerAngles.z:0.0}";
+                string line = $"{g.name} at {t.position} scale {t.localScale} rotation {t.rotation.eulerAngles}";
                 SpriteRenderer r = g.GetComponent<SpriteRenderer>();
                 if (r != null) line += $" sprite {r.sprite?.name ?? "none"} {r.color}";
                 if (r != null && r.material.color != Color.white) line += " material " + r.material.color;
+                Light light = g.GetComponent<Light>();
+                if (light != null) line += $" light {light.intensity:0.00}";
+                Image image = g.GetComponent<Image>();
+                if (image != null) line += $" fill {image.fillAmount:0.00}";
+                Camera camera = g.GetComponent<Camera>();
+                if (camera != null) line += $" size {camera.orthographicSize:0.00} background {camera.backgroundColor}";
                 lines.Add(line);
             }
             return lines.Count == 0 ? "nothing named " + name : string.Join(Environment.NewLine, lines);

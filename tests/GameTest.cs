@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -11,6 +12,16 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected Shell shell = new Shell(1);
+    string prefsFile;
+
+    /// <summary>Starts the host again over a prefs file that holds these ints, as a saved game outlives the process.</summary>
+    protected void StartOver(params (string key, int value)[] prefs)
+    {
+        prefsFile = Path.GetTempFileName();
+        PlayerPrefs.UseFile(prefsFile);
+        foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+        shell = new Shell(1, prefsFile);
+    }
 
     protected static SharData Data => SharData.instance;
     protected static ObjectInstance Objects => ObjectInstance.instance;
@@ -68,5 +79,9 @@ public abstract class GameTest : IDisposable
 
     protected static float HpShown(EnemyMng enemy) => enemy.hpBar.localScale.x * enemy.maxHp;
 
-    public void Dispose() => Assert.Equal(0, Runtime.ErrorCount);
+    public void Dispose()
+    {
+        if (prefsFile != null) File.Delete(prefsFile);
+        Assert.Equal(0, Runtime.ErrorCount);
+    }
 }

@@ -10,8 +10,7 @@ public class MenuTests : GameTest
     [Fact]
     public void IntroShowsBestsAndGemsAndOpensGameRankingAndExit()
     {
-        PlayerPrefs.SetInt("bejewrdCount", 7);
-        Run("wait 0.1");
+        StartOver(("bejewrdCount", 7));
         SA_Singleton<GooglePlayManager>.instance.SubmitScoreById(Board, 420);
         Run("wait 0.1");
         Assert.Equal("Best 420", Text("Best"));
@@ -41,9 +40,8 @@ public class MenuTests : GameTest
     [Fact]
     public void ContinueIsOfferedOnlyWithASavedGameAndLoadsIt()
     {
-        PlayerPrefs.SetInt("isgameLoad", 1);
-        PlayerPrefs.SetInt("treeCount", 12);
-        Run("wait 0.1", "click Continue", "wait 0.1");
+        StartOver(("isgameLoad", 1), ("treeCount", 12));
+        Run("click Continue", "wait 0.1");
         Assert.NotNull(GameObject.Find("Player"));
         Assert.Equal("12", Text("Wood"));
     }

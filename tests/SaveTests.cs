@@ -54,7 +54,7 @@ public class SaveTests : GameTest
         Assert.NotNull(GameObject.Find("Result"));
         Run("click WatchVideo", "click WatchVideo", "wait 0.1");
         Assert.Equal(5, Data.bejewrdCount);
-        Assert.Equal("5", Text("ResultGems"));
+        Assert.Equal("5", Text("Gems"));
         Assert.Contains("image WatchVideo", Run("show"));
 
         Run("click ContinueGame", "wait 0.1");
