@@ -13,7 +13,8 @@ public class BulletMng : MonoBehaviour
     public bool isAround;
     int dam=1;
     /// <summary>
-    /// Call this right after spawning: targetTr stays null until then and Update does nothing.
+    /// Call this right after spawning: a bullet with no target, or whose target has been destroyed,
+    /// destroys itself in Update.
     /// Aiming here means the first frame is already drawn rotated.
     /// </summary>
     public void SetTarget(Transform tr,int d)
@@ -43,7 +44,11 @@ public class BulletMng : MonoBehaviour
     }
     void Update()
     {
-        if (targetTr==null)        return;
+        if (targetTr==null)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
         // Boom destroys the object, but the rest of this Update still runs once.
         if (Vector3.Distance(targetTr.position, this.transform.position)<0.1f)
         {

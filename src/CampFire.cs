@@ -45,6 +45,8 @@ public class CampFire : MonoBehaviour
                 {
                     //체력증가
                     SharData.instance.playerHp+= (2* (1 + SharData.instance.fireLevle*0.5f));
+                    if (SharData.instance.playerHp > maxHp)
+                        SharData.instance.playerHp = maxHp;
                 }
             }
         }

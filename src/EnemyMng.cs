@@ -162,7 +162,7 @@ public class EnemyMng : MonoBehaviour
         //bullet layer검사
         Vector2 pos = new Vector2(myTrans.position.x, myTrans.position.y);
         // The probe sits frontDist ahead in the facing direction. _dir is 0 until the first chase,
-        // so the probe starts at the centre.
+        // or until a far enemy is moved near, so the probe starts at the centre.
         pos.x += frontDist * _dir;
 
         Collider2D col = Physics2D.OverlapCircle(pos, 0.025f, toolLayer);
@@ -194,9 +194,12 @@ public class EnemyMng : MonoBehaviour
         float pos2 = playerTrans.position.x;
         float dis2 = (Mathf.Abs(mypos - pos2));
 
-        // Enemies more than 10 away are moved to 5 units from the player.
+        // Enemies more than 10 away are moved to 5 units from the player, on their own side when
+        // they have not chased yet.
         if (dis2 > 10)
         {
+            if (_dir == 0)
+                _dir = mypos > pos2 ? -1 : 1;
             wp.x = playerTrans.position.x + (5 * -_dir);
             myTrans.position = wp;
         }

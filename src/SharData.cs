@@ -172,6 +172,7 @@ public class SharData : MonoBehaviour {
 
    void OnPlayerConnected() {
       playerName = SA_Singleton<GooglePlayManager>.instance.player.name;
+      isWeekly =false;
       LoadScore();
    }
 

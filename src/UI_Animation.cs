@@ -59,13 +59,13 @@ public class UI_Animation : MonoBehaviour {
 			// frames going up 0,1,2 and then down 1,0.
 			spriteRenderer.sprite = textures[PlayCount--];
 			if(PlayCount < 0) {
-				PlayCount ++;
+				PlayCount += TextureCount > 1 ? 2 : 1;
 				bPingpong = false;
 			}
 		} else {
 			spriteRenderer.sprite = textures[PlayCount++];
 			if(PlayCount == TextureCount) {
-				PlayCount --;
+				PlayCount -= TextureCount > 1 ? 2 : 1;
 				bPingpong = true;
 			}
 		}

@@ -120,16 +120,14 @@ public class UI_Number : MonoBehaviour {
 		if(isDestroy) {
 			//数値をフェードアウトする。
 			destroyTime -= Time.deltaTime;
+			// The alpha follows the time left, from 1 down to 0 when the object is removed.
+			float fadeTime =  destroyTime / colorDestroyTime;
+			for(int i = 0; i < DigitPlane.Length; i++) {
+				Color newColor = DigitPlane[i].color;
+				newColor.a = fadeTime;
+				DigitPlane[i].color = newColor;
+			}
 			if(destroyTime <= 0f) {
-				// At this point destroyTime is at or below zero, so the alpha set here is zero or
-				// negative right before the object is removed.
-				float fadeTime =  destroyTime / colorDestroyTime;
-				for(int i = 0; i < DigitPlane.Length; i++) {
-					Color newColor = DigitPlane[i].color;
-					newColor.a = fadeTime;
-					DigitPlane[i].color = newColor;
-				}
-
 				Destroy(this.gameObject);
 			}
 		}

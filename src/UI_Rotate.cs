@@ -30,16 +30,16 @@ public class UI_Rotate : MonoBehaviour {
 
 	public void RotateTo() {
 		//そのままの位置から傾く
-		iTween.RotateTo (this.gameObject, iTween.Hash("rotation",TargetRotation, "time", RotateTime, "easetype", RotateEaseType, "delay", RotateDelayTime));
+		iTween.RotateTo (this.gameObject, iTween.Hash("rotation",TargetRotation, "time", RotateTime, "easetype", RotateEaseType, "delay", RotateDelayTime, "islocal", IsLocal));
 	}
 
 	public void RotateLoop() {
 		//ずっと傾く
-		iTween.RotateTo (this.gameObject, iTween.Hash("rotation",TargetRotation, "time", RotateTime, "looptype", iTween.LoopType.loop, "easetype", RotateEaseType, "delay", RotateDelayTime));
+		iTween.RotateTo (this.gameObject, iTween.Hash("rotation",TargetRotation, "time", RotateTime, "looptype", iTween.LoopType.loop, "easetype", RotateEaseType, "delay", RotateDelayTime, "islocal", IsLocal));
 	}
 
 	public void RotatePingpong() {
 		//移動しながら傾く
-		iTween.RotateTo (this.gameObject, iTween.Hash("rotation",TargetRotation, "time", RotateTime, "looptype", iTween.LoopType.pingPong, "easetype", RotateEaseType, "delay", RotateDelayTime));
+		iTween.RotateTo (this.gameObject, iTween.Hash("rotation",TargetRotation, "time", RotateTime, "looptype", iTween.LoopType.pingPong, "easetype", RotateEaseType, "delay", RotateDelayTime, "islocal", IsLocal));
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class UI_Scale : MonoBehaviour {
 	public int ScaleType = 0;		// 大きさの種類
 	public Vector3 TargetScale  = Vector3.zero;	//大きさの目標
-	private Vector3 StartScale = Vector3.zero;	//初期大きさ
+	private Vector3 StartScale = Vector3.one;	//初期大きさ
 	public float ScaleTime;			//大きさ準備時間
 	public iTween.EaseType ScaleEaseType  = iTween.EaseType.easeInSine;	//大きさの数値
 	public float ScaleDelayTime= 0.0f;			//大きさ準備と動作時間
@@ -18,12 +18,11 @@ public class UI_Scale : MonoBehaviour {
 
 		//大きさを変化させるのなら
 		if (ScaleType > 1)
-			Invoke ("MoveScale", ScaleDelayTime);
+			MoveScale ();
 	}
 
     /// <summary>
-    /// Invoke already waits ScaleDelayTime and the tween adds the same delay again, so motion
-    /// starts after twice that time.
+    /// Starts at once; the tween itself waits ScaleDelayTime.
     /// </summary>
     private void MoveScale() {
 		switch(ScaleType) {

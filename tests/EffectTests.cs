@@ -23,6 +23,7 @@ public class EffectTests : GameTest
         Assert.Contains(Get<SpriteRenderer>("HitEffect").sprite.name, new[] { "hit1", "hit2" });
         Run("wait 0.3");
         Assert.Null(GameObject.Find("HitEffect"));
+        Assert.InRange(number.GetComponentsInChildren<SpriteRenderer>()[0].color.a, 0.2f, 0.8f);
         Run("wait 0.8");
         Assert.Null(GameObject.Find("EnemyDamage"));
 

@@ -74,6 +74,10 @@ public class PlayTests : GameTest
     public void EnemiesComeAtNightChaseAndBiteUntilTheResultsOpen()
     {
         StartGame();
+        EnemyMng stray = Spawn(0, 15);
+        Run("wait 0.05");
+        Assert.InRange(stray.transform.position.x - PlayerTrans.position.x, 4.9f, 5);
+        stray.gameObject.SetActive(false);
         Run("wait 5");
         Assert.Null(Objects.GetClosedEnemy(0));
         Data.dayTime = 80;
