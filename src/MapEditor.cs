@@ -58,9 +58,9 @@ public class MapEditor : MonoBehaviour
         // At most 5 boxes, each placed within 5 units of the player.
         if (ObjectInstance.instance.GetTrasureCount() < 5)
         {
-            float mh = ObjectInstance.instance.playerObject.transform.position.x;
-            mh += Random.Range(-5f, 5f);
-            ObjectInstance.instance.CreateTrasueBox(new Vector3(mh, 0.7f, 0));
+            float x = ObjectInstance.instance.playerObject.transform.position.x;
+            x += Random.Range(-5f, 5f);
+            ObjectInstance.instance.CreateTrasueBox(new Vector3(x, 0.7f, 0));
         }
     }
     float adtime;

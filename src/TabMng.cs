@@ -70,16 +70,16 @@ public class TabMng : MonoBehaviour {
    /// = 337. The bests shown come from the last load, not from this submit.
    /// </summary>
    public void Exit() {
-      int[] me = new int[7];
-      me[0] =(SharData.instance.day+1)*100;
-      me[1] = (int)(SharData.instance.dayTime*0.15f);
-      me[2] = SharData.instance.meatCount*3;
-      me[3] = SharData.instance.treeCount;
-      me[4] = SharData.instance.ironCount;
-      me[5] = SharData.instance.coalCount*2;
-      me[6] = SharData.instance.keyCount*6;
+      int[] points = new int[7];
+      points[0] =(SharData.instance.day+1)*100;
+      points[1] = (int)(SharData.instance.dayTime*0.15f);
+      points[2] = SharData.instance.meatCount*3;
+      points[3] = SharData.instance.treeCount;
+      points[4] = SharData.instance.ironCount;
+      points[5] = SharData.instance.coalCount*2;
+      points[6] = SharData.instance.keyCount*6;
 
-      int scroe = me[0]+me[1]+me[2]+me[3]+me[4]+me[5]+me[6];
+      int scroe = points[0]+points[1]+points[2]+points[3]+points[4]+points[5]+points[6];
       SharData.instance.SubmitScore(scroe);
 
      stopTexts[0].text = scroe.ToString()+" POINT";

@@ -56,14 +56,14 @@ public class UI_Number : MonoBehaviour {
 		int length = DigitPlane.Length;
 		// Needed digit count is the larger of the digit count and zarisoo, for example number 7
 		// with zarisoo 3 gives 3 digits, "007".
-		int challenges = number.ToString ().Length;
-		if (this.zarisoo > challenges)
-			challenges = this.zarisoo;
+		int digitCount = number.ToString ().Length;
+		if (this.zarisoo > digitCount)
+			digitCount = this.zarisoo;
 
 		// Adds or destroys digit renderers only when the count changes, then the array is resized
 		// to match.
-		if(length != challenges) {
-			int lengthDiff =  challenges - length;
+		if(length != digitCount) {
+			int lengthDiff =  digitCount - length;
 			//数が新しく生まれる場合
 			if( lengthDiff > 0) {
 				System.Array.Resize(ref DigitPlane, length + lengthDiff);
