@@ -23,7 +23,6 @@ public class BulletMng : MonoBehaviour
         targetTr = tr;
 
         //회전
-        Vector3 bpos = this.transform.position;
         if (targetTr.position.x > this.transform.position.x)
         {
             this.transform.localScale = new Vector3(1, 1, 1);

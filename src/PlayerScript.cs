@@ -209,7 +209,7 @@ public class PlayerScript : MonoBehaviour {
 		UI_Number un = Instantiate(numObjects[1], transform.position, Quaternion.identity) as UI_Number;
 		un.number = dam;
 
-		SharData.instance.playerHp -= (int)dam;
+		SharData.instance.playerHp -= dam;
 
 		HitColor();
 		Invoke("SetColor", 0.1f);

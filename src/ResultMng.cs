@@ -162,7 +162,7 @@ public class ResultMng : MonoBehaviour {
 		bestText.text = SharData.instance.maxScore.ToString();
 		nowText.text = total.ToString();
 
-		SharData.instance.SubmitScore((int)total);
+		SharData.instance.SubmitScore(total);
 
 		ConfigureAndInitializeUnityAds();
 

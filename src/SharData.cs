@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using UnionAssets.FLE;
 
@@ -189,9 +188,9 @@ public class SharData : MonoBehaviour {
 
    public int SetBitData(int data, int count, bool b) {
       if(b)
-         return Convert.ToInt32(data | (1<<count));
+         return data | (1<<count);
       else
-         return Convert.ToInt32(data & ~(1<<count));
+         return data & ~(1<<count);
    }
 
    /// <summary>

@@ -159,7 +159,7 @@ public class ToolMng : MonoBehaviour {
       }
       float temphp = 0;
       if(Hp != 0) 
-         temphp = (float)realHp/ (float)(Hp+realHps);
+         temphp = (float)realHp/ (Hp+realHps);
       if(temphp<0)
          temphp =0;
       if(hpBar != null) {

@@ -58,7 +58,7 @@ public class UIUpgradeBox : MonoBehaviour {
 				break;
 
             case 4:
-                tempPrice[i] = tempPrice[i] + tempPrice[i] * SharData.instance.trapLevel; ;
+                tempPrice[i] = tempPrice[i] + tempPrice[i] * SharData.instance.trapLevel;
 				break;
 
             case 5:

@@ -76,6 +76,6 @@ public class UI_Move : MonoBehaviour {
 	/// </summary>
 	public void Reset(){
 		//初期位置
-		this.transform.position = StartPosition;;
+		this.transform.position = StartPosition;
 	}
 }// おわり
